@@ -1,3 +1,5 @@
+using MobileTH.Core.Models;
+
 namespace MobileTH.Core
 {
     public static class Html

@@ -4,6 +4,7 @@ using Android.Graphics;
 using Android.Net.Http;
 using Android.Runtime;
 using Android.Webkit;
+using MobileTH.Core;
 using MobileTH.Core.Components;
 using MobileTH.Core.Models;
 using MobileTH.Droid.Interfaces;

@@ -1,7 +1,6 @@
 using System;
 using Android.App;
 using Android.Content;
-using Android.Util;
 using Android.OS;
 using Gcm.Client;
 using WindowsAzure.Messaging;
@@ -129,7 +128,7 @@ namespace MobileTH.Droid.Components
                     .SetContentTitle(intent.Extras.GetString("title"))
                     .SetContentText(intent.Extras.GetString("message"))
                     .SetDefaults(NotificationDefaults.Sound)
-                    .SetSmallIcon(Resource.Drawable.notification);
+                    .SetSmallIcon(Resource.Drawable.Icon);
 
                 Notification notification = builder.Build();
                 notification.Flags = NotificationFlags.AutoCancel | NotificationFlags.HighPriority;

@@ -28,8 +28,8 @@ namespace MobileTH.Droid.Components
 
             LayoutInflater layoutInflater = (LayoutInflater)((Activity)Page).GetSystemService(Context.LayoutInflaterService);
 
-            LinearLayout layoutView = activity.FindViewById<LinearLayout>(Resource.Id.activityContent);
-            View messageView = layoutInflater.Inflate(Resource.Layout.MessageView, null, false);
+            LinearLayout layoutView = activity.FindViewById<LinearLayout>(Resource.Id.Main);
+            View messageView = layoutInflater.Inflate(Resource.Layout.Message, null, false);
             LinearLayout containerView =  (LinearLayout)messageView.FindViewWithTag("Container");
             TextView textView = (TextView)messageView.FindViewWithTag("Text");
             Button buttonView = (Button)messageView.FindViewWithTag("Button");

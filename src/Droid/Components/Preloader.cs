@@ -26,13 +26,13 @@ namespace MobileTH.Droid.Components
         {
             Activity activity = (Activity)Page;
 
-            LinearLayout layout = activity.FindViewById<LinearLayout>(Resource.Id.activityContent);
+            LinearLayout layout = activity.FindViewById<LinearLayout>(Resource.Id.Main);
 
             LayoutInflater layoutInflater = (LayoutInflater)((Activity)Page).GetSystemService(Context.LayoutInflaterService);
 
-            LinearLayout layoutView = activity.FindViewById<LinearLayout>(Resource.Id.activityContent);
+            LinearLayout layoutView = activity.FindViewById<LinearLayout>(Resource.Id.Main);
 
-            View preloaderView = layoutInflater.Inflate(Resource.Layout.PreloaderFullScreenView, null, false);
+            View preloaderView = layoutInflater.Inflate(Resource.Layout.Preloader, null, false);
             TextView textView = (TextView)preloaderView.FindViewWithTag("Text");
 
             textView.Text = message;

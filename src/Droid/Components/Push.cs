@@ -8,7 +8,6 @@ using Gcm.Client;
 using Android.Widget;
 using MobileTH.Core.Components;
 using Newtonsoft.Json;
-using Android.Nfc;
 
 namespace MobileTH.Droid.Components
 {

@@ -18,7 +18,7 @@ namespace MobileTH.Droid.IoC
         public override void Load()
         {
             //Pages
-            Bind<IWebViewPage>().To<MainActivity>().InSingletonScope();
+            Bind<Interfaces.IWebViewPage>().To<MainActivity>().InSingletonScope();
 
             //Models
             Bind<IUser>().To<User>().InSingletonScope();

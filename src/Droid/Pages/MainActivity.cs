@@ -16,7 +16,6 @@ using System;
 using System.Linq;
 using AndroidX.Core.App;
 using AndroidX.Core.Content;
-using Java.Util;
 using MobileTH.Core.Models;
 using MobileTH.Droid.Components;
 using IPage = MobileTH.Core.Interfaces.IPage;
@@ -47,8 +46,8 @@ namespace MobileTH.Droid.Pages
             Activity = this;
 
 
-            SetContentView(Resource.Layout.activity_main);
-            MainWebView = FindViewById<WebView>(Resource.Id.mainWebView);
+            SetContentView(Resource.Layout.Main);
+            MainWebView = FindViewById<WebView>(Resource.Id.MainWebView);
 
             Push = App.Container.Get<Core.Interfaces.IPush>(new ConstructorArgument("context", this));
             Preloader = App.Container.Get<Core.Interfaces.IPreloader>(new ConstructorArgument("page", this));
@@ -138,7 +137,7 @@ namespace MobileTH.Droid.Pages
                         break;
                     case "ChangeUserDomainName":
                         User.DomainName = command.Params.ToString();
-                        await Push.RegisterAsync(User.DomainName);
+                        await Push.RegisterAsync(new[] { User.DomainName });
                         break;
                     case "Quit":
                         User.DomainName = null;
