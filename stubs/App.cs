@@ -127,8 +127,8 @@ namespace Android.App
 
             public AlertDialog Show()
             {
-                lock (showing) showing.Add(dialog);
                 Device.Show("dialog shown: " + dialog.Message + string.Concat(dialog.buttons.OrderByDescending(b => b.Key).Select(b => " [" + b.Value.Text + "]")));
+                lock (showing) showing.Add(dialog);
                 return dialog;
             }
         }

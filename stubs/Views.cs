@@ -182,8 +182,8 @@ namespace Android.Widget
 
         public void ShowAtLocation(View parent, GravityFlags gravity, int x, int y)
         {
-            lock (showing) showing.Add(this);
             Device.Show("popup shown: " + Text);
+            lock (showing) showing.Add(this);
         }
 
         public void Dismiss()

@@ -9,6 +9,7 @@ using Android.Text;
 using Android.Views;
 using Android.Webkit;
 using MobileTH.Core.Components;
+using MobileTH.Core.Constants;
 using MobileTH.Droid.Interfaces;
 using Ninject;
 using Ninject.Parameters;
@@ -18,6 +19,7 @@ using AndroidX.Core.App;
 using AndroidX.Core.Content;
 using MobileTH.Core.Models;
 using MobileTH.Droid.Components;
+using Newtonsoft.Json;
 using IPage = MobileTH.Core.Interfaces.IPage;
 
 namespace MobileTH.Droid.Pages
@@ -143,6 +145,31 @@ namespace MobileTH.Droid.Pages
                         User.DomainName = null;
                         User.AccessToken = null;
                         await Push.UnRegisterAllAsync().ContinueWith((e) => { App.Stop(); });
+                        break;
+                    case JsProviderEventName.DownloadFile.Name:
+                        var file = JsonConvert.DeserializeObject<JsProviderEventName.DownloadFile.Class>(command.Params.ToString());
+                        await FileLoader.SaveFileAsync(file.Url, file.Name);
+                        break;
+                    case JsProviderEventName.Messages.Name:
+                        var message = JsonConvert.DeserializeObject<JsProviderEventName.Messages.Class>(command.Params.ToString());
+                        switch (message.Type)
+                        {
+                            case JsProviderEventName.Messages.Types.Confirm:
+                                Dialog.ConfirmShowAsync(message.Message).Start();
+                                break;
+                            case JsProviderEventName.Messages.Types.Alert:
+                                Dialog.AlertShowAsync(message.Message).Start();
+                                break;
+                            case JsProviderEventName.Messages.Types.Promt:
+                                Dialog.PromtShowAsync(message.Message).Start();
+                                break;
+                        }
+                        break;
+                    case JsProviderEventName.Alert:
+                        Dialog.AlertShowAsync(command.Params.ToString()).Start();
+                        break;
+                    case JsProviderEventName.AppUninstall:
+                        CheckForApp();
                         break;
                 }
             }
