@@ -30,7 +30,7 @@ namespace MobileTH.Droid.Components
             {
                 folderPath = Environment.GetExternalStoragePublicDirectory(Environment.DirectoryDownloads);
             }
-            else
+            else if (folder != DefaultFoldersEnum.Local)
             {
                 throw new NotImplementedException("No handlers were found for the specified directory");
             }
