@@ -116,7 +116,7 @@ namespace Android.App
                 var button = new Button(context) { Text = text };
                 button.Click += (sender, e) =>
                 {
-                    handler(dialog, new DialogClickEventArgs((int)which));
+                    handler(dialog, new DialogClickEventArgs());
                     dialog.Dismiss();
                 };
                 dialog.buttons[(int)which] = button;

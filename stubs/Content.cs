@@ -108,7 +108,7 @@ namespace Android.Content
         public void AddCategory(string category) { }
 
         public override string ToString() => string.Join(" ", new object[] { Action ?? Component?.Name, Data, Type }.Where(x => x != null)
-            .Concat(extras.Values.Select(e => e.Key + "=" + (e.Value is Intent[] intents ? string.Join<Intent>(",", intents) : e.Value))));
+            .Concat(extras.Values.Select(e => e.Key + "=" + (e.Value is Array list ? string.Join(",", list.Cast<object>()) : e.Value))));
     }
 
     public class ClipData : Java.Lang.Object
@@ -146,9 +146,6 @@ namespace Android.Content
 
     public class DialogClickEventArgs : EventArgs
     {
-        public DialogClickEventArgs(int which) { Which = which; }
-
-        public int Which { get; }
     }
 
     public class ActivityNotFoundException : Java.Lang.Exception

@@ -30,8 +30,6 @@ namespace Java.IO
         public string CanonicalPath => System.IO.Path.GetFullPath(Path);
 
         public bool Exists() => System.IO.File.Exists(Path) || System.IO.Directory.Exists(Path);
-
-        public override string ToString() => Path;
     }
 
     public class FileOutputStream : Java.Lang.Object

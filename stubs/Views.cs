@@ -42,15 +42,14 @@ namespace Android.Views
 
         public bool DispatchKeyEvent(KeyEvent e)
         {
-            KeyPress?.Invoke(this, new KeyEventArgs(false, e.KeyCode, e));
+            KeyPress?.Invoke(this, new KeyEventArgs(e.KeyCode, e));
             return true;
         }
 
         public class KeyEventArgs : EventArgs
         {
-            public KeyEventArgs(bool handled, Keycode keyCode, KeyEvent e) { (Handled, KeyCode, Event) = (handled, keyCode, e); }
+            public KeyEventArgs(Keycode keyCode, KeyEvent e) { (KeyCode, Event) = (keyCode, e); }
 
-            public bool Handled { get; set; }
             public Keycode KeyCode { get; }
             public KeyEvent Event { get; }
         }
@@ -75,8 +74,7 @@ namespace Android.Views
 
     public enum KeyEventActions
     {
-        Down = 0,
-        Up = 1
+        Down = 0
     }
 
     public enum Keycode

@@ -1,3 +1,4 @@
+#pragma warning disable CS0612 // the clients' deprecated callbacks are the ones the app overrides
 using System.Linq;
 using System.Threading;
 using Android.Content;
@@ -161,9 +162,7 @@ namespace MobileTH.Tests
         {
             var webView = Host.Start().WebView();
 
-#pragma warning disable CS0618
             Assert.Equal(action != null, webView.WebViewClient.ShouldOverrideUrlLoading(webView, url));
-#pragma warning restore CS0618
 
             Assert.Equal(action, Host.Intents.SingleOrDefault().Intent?.Action);
             Assert.Equal(action == null ? null : url, Host.Intents.SingleOrDefault().Intent?.Data.ToString());
