@@ -93,10 +93,8 @@ namespace MobileTH.Tests
             var local = await files.SaveFileAsync(Encoding.UTF8.GetBytes("a"), "a.txt");
             var download = await files.SaveFileAsync(Encoding.UTF8.GetBytes("b"), "a.txt", DefaultFoldersEnum.Downloads);
 
-            Assert.Equal("a", File.ReadAllText(Path.Combine(Host.Dir, "files", "a.txt")));
-            Assert.Equal(local.Path, Path.Combine(Host.Dir, "files", "a.txt"));
-            Assert.Equal("b", File.ReadAllText(download.Path));
-            Assert.Equal(Path.Combine(Host.Dir, "Download", "a.txt"), download.Path);
+            Assert.Equal((Path.Combine(Host.Dir, "files", "a.txt"), "a"), (local.Path, File.ReadAllText(local.Path)));
+            Assert.Equal((Path.Combine(Host.Dir, "Download", "a.txt"), "b"), (download.Path, File.ReadAllText(download.Path)));
         }
 
         [Fact]
