@@ -86,7 +86,11 @@ namespace Android.OS
 
         public class WakeLock : Java.Lang.Object
         {
-            public void Acquire() => Device.Show("screen woken: wake lock acquired");
+            public void Acquire(long timeout)
+            {
+                Device.Show("screen woken: wake lock acquired for " + timeout + " ms");
+                System.Threading.Tasks.Task.Delay(TimeSpan.FromMilliseconds(timeout)).ContinueWith(t => Device.Show("screen woken: wake lock released"));
+            }
         }
     }
 }

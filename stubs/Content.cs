@@ -84,7 +84,11 @@ namespace Android.Content
 
         public Intent(string action, Android.Net.Uri uri) : this(action) { Data = uri; }
 
-        public Intent(Context packageContext, System.Type type) { Component = type; }
+        public Intent(Context packageContext, System.Type type)
+        {
+            ArgumentNullException.ThrowIfNull(packageContext);
+            Component = type;
+        }
 
         public string Action { get; }
         public System.Type Component { get; }

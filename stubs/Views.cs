@@ -40,10 +40,12 @@ namespace Android.Views
             return true;
         }
 
+        /// <summary>True when the key listener consumed the key; false passes it on to the view itself (typing).</summary>
         public bool DispatchKeyEvent(KeyEvent e)
         {
-            KeyPress?.Invoke(this, new KeyEventArgs(e.KeyCode, e));
-            return true;
+            var args = new KeyEventArgs(e.KeyCode, e);
+            KeyPress?.Invoke(this, args);
+            return KeyPress != null && args.Handled;
         }
 
         public class KeyEventArgs : EventArgs
@@ -52,6 +54,7 @@ namespace Android.Views
 
             public Keycode KeyCode { get; }
             public KeyEvent Event { get; }
+            public bool Handled { get; set; } = true;
         }
     }
 
@@ -79,7 +82,8 @@ namespace Android.Views
 
     public enum Keycode
     {
-        Back = 4
+        Back = 4,
+        A = 29
     }
 
     [Flags]

@@ -95,7 +95,13 @@ namespace Android.Webkit
         public virtual bool ShouldOverrideUrlLoading(WebView view, string url) => false;
         public virtual void OnPageStarted(WebView view, string url, Bitmap favicon) { }
         public virtual void OnPageFinished(WebView view, string url) { }
-        public virtual void OnReceivedError(WebView view, IWebResourceRequest request, WebResourceError error) { }
+        public virtual void OnReceivedError(WebView view, IWebResourceRequest request, WebResourceError error)
+        {
+            if (request.IsForMainFrame)
+#pragma warning disable CS0612 // Android's base hands main-frame errors to the deprecated overload
+                OnReceivedError(view, error.ErrorCode, error.Description, request.Url.ToString());
+#pragma warning restore CS0612
+        }
         [Obsolete]
         public virtual void OnReceivedError(WebView view, ClientError errorCode, string description, string failingUrl) { }
         public virtual void OnReceivedHttpError(WebView view, IWebResourceRequest request, WebResourceResponse errorResponse) { }
@@ -145,13 +151,17 @@ namespace Android.Webkit
     {
         readonly string[] resources;
 
-        public PermissionRequest(params string[] resources) { this.resources = resources; }
+        public PermissionRequest(Android.Net.Uri origin, params string[] resources) { (Origin, this.resources) = (origin, resources); }
 
+        public Android.Net.Uri Origin { get; }
         public string[] Granted { get; private set; }
+        public bool Denied { get; private set; }
 
         public string[] GetResources() => resources;
 
         public void Grant(string[] resources) => Granted = resources;
+
+        public void Deny() => Denied = true;
     }
 
     public class SslErrorHandler : Java.Lang.Object
@@ -169,6 +179,10 @@ namespace Android.Webkit
 
     public class WebResourceError : Java.Lang.Object
     {
+        public WebResourceError(ClientError errorCode, string description) { (ErrorCode, Description) = (errorCode, description); }
+
+        public ClientError ErrorCode { get; }
+        public string Description { get; }
     }
 
     public class WebResourceResponse : Java.Lang.Object

@@ -55,7 +55,7 @@ namespace MobileTH.Tests
             var (chooser, _) = Host.Until(() => Host.Intents.SingleOrDefault());
             var view = (Intent)chooser.Extras.Get(Intent.ExtraIntent);
             Assert.Equal(Intent.ActionView, view.Action);
-            Assert.Equal("application/pdf", view.Type);
+            Assert.Equal(("content://com.mobileth.beta.fileprovider/Download/report.pdf", "application/pdf"), (view.Data.ToString(), view.Type));
         }
 
         [Theory]

@@ -50,9 +50,10 @@ namespace MobileTH.Tests
             var preloader = Host.Popup(Loading);
             activity.User.AccessToken = "t2";
 
+            webView.WebViewClient.OnPageFinished(webView, "https://other.example/");
             webView.WebViewClient.OnPageFinished(webView, webView.Url);
 
-            Assert.Equal(new[] { "window.IsNewApp = true", "window.AccessToken = 't2'" }, webView.Scripts);
+            Assert.Equal(new[] { "window.IsNewApp = true", "window.IsNewApp = true", "window.AccessToken = 't2'" }, webView.Scripts);
             Host.Until(() => !PopupWindow.Showing.Contains(preloader));
         }
 
@@ -94,7 +95,7 @@ namespace MobileTH.Tests
         {
             var webView = Host.Start().WebView();
 
-            webView.WebViewClient.OnReceivedError(webView, error, "", webView.Url);
+            webView.WebViewClient.OnReceivedError(webView, new Request(true, Uri.Parse(webView.Url)), new WebResourceError(error, ""));
 
             Assert.Equal(shown, webView.Data?.Contains("location.href='https://portal.example/webclient/'") == true);
         }
@@ -147,7 +148,8 @@ namespace MobileTH.Tests
             var webView = activity.WebView();
             webView.LoadUrl("https://portal.example/webclient/news");
 
-            webView.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, Keycode.Back));
+            Assert.True(webView.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, Keycode.Back)));
+            Assert.False(webView.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, Keycode.A)));
 
             Assert.Equal("https://portal.example/webclient/", webView.Url);
             Thread.Sleep(200);
@@ -169,17 +171,20 @@ namespace MobileTH.Tests
         }
 
         [Fact]
-        public void Ssl_errors_cancel_the_load_and_page_permission_requests_are_granted()
+        public void Ssl_errors_cancel_the_load_and_the_portal_pages_permission_requests_are_granted()
         {
             var webView = Host.Start().WebView();
             var handler = new SslErrorHandler();
-            var request = new PermissionRequest("android.webkit.resource.VIDEO_CAPTURE");
+            var request = new PermissionRequest(Uri.Parse("https://portal.example/"), "android.webkit.resource.VIDEO_CAPTURE");
+            var foreign = new PermissionRequest(Uri.Parse("https://other.example/"), "android.webkit.resource.VIDEO_CAPTURE");
 
             webView.WebViewClient.OnReceivedSslError(webView, handler, null);
             webView.WebChromeClient.OnPermissionRequest(request);
+            webView.WebChromeClient.OnPermissionRequest(foreign);
 
             Assert.True(handler.Cancelled);
             Assert.Equal(request.GetResources(), request.Granted);
+            Assert.True(foreign.Denied && foreign.Granted == null);
         }
 
         [Theory]

@@ -41,14 +41,16 @@ namespace MobileTH.Tests
         {
             var activity = Host.Start();
             var notifications = (NotificationManager)activity.GetSystemService(Context.NotificationService);
+            MainActivity.Activity = null; // the push wakes the app with no activity open
 
-            activity.SendBroadcast(Push("Release", "Задача"));
+            Application.Context.SendBroadcast(Push("Release", "Задача"));
 
             var notification = notifications[0];
             Assert.Equal(("Задача", "Новая задача", NotificationDefaults.Sound, Resource.Drawable.Icon),
                 (notification.ContentTitle, notification.ContentText, notification.Defaults, notification.Icon));
             Assert.True(notification.Flags.HasFlag(NotificationFlags.AutoCancel));
-            Assert.Contains("screen woken: wake lock acquired", Host.Shown);
+            Assert.Contains(Host.Shown, l => l.StartsWith("screen woken: wake lock acquired"));
+            Host.Until(() => Host.Shown.Contains("screen woken: wake lock released"));
             notification.ContentIntent.Send();
             Assert.NotSame(activity, MainActivity.Activity);
             Assert.Equal("https://portal.example/webclient/tasks/7", MainActivity.Activity.WebView().Url);
@@ -96,7 +98,7 @@ namespace MobileTH.Tests
             activity.Notify("{\"Name\":\"AppUninstall\"}");
             Thread.Sleep(200);
 
-            Assert.Equal(Intent.ActionUninstallPackage, Host.Intents.Single().Intent.Action);
+            Assert.Equal((Intent.ActionUninstallPackage, "package:com.mobileth.release"), (Host.Intents.Single().Intent.Action, Host.Intents.Single().Intent.Data.ToString()));
             Assert.Empty(AlertDialog.Showing);
         }
     }

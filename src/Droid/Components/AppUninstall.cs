@@ -24,7 +24,7 @@ namespace MobileTH.Droid.Components
             activity.RunOnUiThread(() =>
             {
                 var intent = new Intent(Intent.ActionUninstallPackage);
-                intent.SetData(Uri.Parse("package:com.mobileth.beta"));
+                intent.SetData(Uri.Parse("package:com.mobileth.release"));
                 ((Activity)Page).StartActivityForResult(intent, 2);
             });
         }

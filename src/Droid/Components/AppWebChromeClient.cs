@@ -43,7 +43,10 @@ namespace MobileTH.Droid.Components
 
         public override void OnPermissionRequest(PermissionRequest request)
         {
-            request.Grant(request.GetResources());
+            if (request.Origin.ToString().StartsWith(Config.Urls.Base))
+                request.Grant(request.GetResources());
+            else
+                request.Deny();
         }
     }
 }

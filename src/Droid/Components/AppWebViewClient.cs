@@ -67,13 +67,14 @@ namespace MobileTH.Droid.Components
         public override void OnPageFinished(WebView view, string url)
         {
             Page.JsProvider.CallJsInWebView("window.IsNewApp = true");
-            Page.JsProvider.CallJsInWebView("window.AccessToken = '"+Page.User.AccessToken+"'");
+            if (url.StartsWith(Config.Urls.Base))
+                Page.JsProvider.CallJsInWebView("window.AccessToken = '"+Page.User.AccessToken+"'");
             Page.Preloader.HidePreloaderFullScreenAsync().Start();
         }
 
         public override void OnReceivedError(WebView view, IWebResourceRequest request, WebResourceError error)
         {
-            return;
+            base.OnReceivedError(view, request, error);
         }
 
         /// <summary>

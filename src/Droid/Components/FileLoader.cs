@@ -50,7 +50,7 @@ namespace MobileTH.Droid.Components
             {
                 Page.Dialog.ConfirmShowAsync(I18N.File.OpenDownloadedFileQuestion, () =>
                 {
-                    var photoURI = int.Parse(Build.VERSION.Sdk) >= 24 ? Uri.Parse(storageFile.Path) : Uri.FromFile(storageFile);
+                    var photoURI = int.Parse(Build.VERSION.Sdk) >= 24 ? AndroidX.Core.Content.FileProvider.GetUriForFile(activity, activity.PackageName + ".fileprovider", storageFile) : Uri.FromFile(storageFile);
                     var type = MimeTypeMap.Singleton.GetMimeTypeFromExtension(MimeTypeMap.GetFileExtensionFromUrl(photoURI.ToString()));
                     var intent = new Intent(Intent.ActionView);
                     intent.SetDataAndType(photoURI, type);

@@ -69,7 +69,7 @@ namespace MobileTH.Droid.Components
             intent.SetType("*/*");
             intent.PutExtra(Intent.ExtraMimeTypes, fileExtensions.ToArray());
             intent.AddCategory(Intent.CategoryOpenable);
-            intent.PutExtra(Intent.ExtraAllowMultiple, true);
+            intent.PutExtra(Intent.ExtraAllowMultiple, isMultiple);
 
             var chooserIntent = Intent.CreateChooser(intent, Core.Models.I18N.File.SelectFileOrPhoto);
             chooserIntent.PutExtra(Intent.ExtraInitialIntents, new[] { captureIntent });
@@ -80,7 +80,7 @@ namespace MobileTH.Droid.Components
 
         private string getUniqueImageFileName(string fileExtension = ".jpg")
         {
-            return DateTime.Now.ToString("yyyy.MM.dd_hh:mm:ss") + (new Random().Next(0, 999)).ToString() + fileExtension;
+            return DateTime.Now.ToString("yyyy.MM.dd_HH-mm-ss") + (new Random().Next(0, 999)).ToString() + fileExtension;
         }
     }
 }

@@ -115,7 +115,7 @@ namespace MobileTH.Droid.Components
                 if (intent == null || intent.Extras == null || Config.ConfigurationName != intent.Extras.GetString("configuration"))
                     return;
 
-                Intent resultIntent = new Intent(MainActivity.Activity, typeof(MainActivity));
+                Intent resultIntent = new Intent(context, typeof(MainActivity));
                 // The page extra is passed to MainActivity so a tap opens that page.
                 resultIntent.PutExtra("page", intent.Extras.GetString("page"));
 
@@ -142,9 +142,9 @@ namespace MobileTH.Droid.Components
                 notificationManager.Notify(0, notification);
 
                 PowerManager powerManager = (PowerManager)context.GetSystemService(PowerService);
-                // Wakes the screen on arrival; the lock is never released here.
+                // Wakes the screen on arrival; the lock releases itself after three seconds.
                 PowerManager.WakeLock wakelock = powerManager.NewWakeLock(WakeLockFlags.ScreenDim | WakeLockFlags.AcquireCausesWakeup, "");
-                wakelock.Acquire();
+                wakelock.Acquire(3000);
             }
             catch (Java.Lang.Exception e)
             {

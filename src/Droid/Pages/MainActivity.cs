@@ -93,6 +93,7 @@ namespace MobileTH.Droid.Pages
     
     private void OnBackButtonPress(object sender, View.KeyEventArgs e)
         {
+            e.Handled = e.KeyCode == Keycode.Back;
             if (e.KeyCode == Keycode.Back && e.Event.Action == KeyEventActions.Down)
             {
                 if (MainWebView.CanGoBack())
@@ -117,7 +118,7 @@ namespace MobileTH.Droid.Pages
             {
                 fileName = uri.Query.Substring(1)
                     .Split('&')
-                    .FirstOrDefault(x => x.Contains("fileName"))
+                    .FirstOrDefault(x => x.Contains("fileName", StringComparison.OrdinalIgnoreCase))
                     ?.Split('=')
                        .Last();
             }
