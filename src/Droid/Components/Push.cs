@@ -7,6 +7,7 @@ using Android.App;
 using Gcm.Client;
 using Android.Widget;
 using MobileTH.Core.Components;
+using MobileTH.Core.Models;
 using Newtonsoft.Json;
 
 namespace MobileTH.Droid.Components
@@ -41,7 +42,7 @@ namespace MobileTH.Droid.Components
 
                     // Recreates the hub under a fixed name before requesting a new registration
                     // id.
-                    GcmService.Initialize(Context, "mobileth");
+                    GcmService.Initialize(Context, Config.Push.HubName);
                     GcmService.Register(Context);
                 }
                 catch(Exception x)

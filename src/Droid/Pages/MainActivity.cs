@@ -132,17 +132,17 @@ namespace MobileTH.Droid.Pages
             {
                 switch (command.Name)
                 {
-                    case "ChangeTokenApi":
+                    case JsProviderEventName.ChangeTokenApi:
                         User.AccessToken = command.Params.ToString();
                         break;
-                    case "WindowLoad":
+                    case JsProviderEventName.WindowLoad:
                         Preloader.HidePreloaderFullScreenAsync().Start();
                         break;
-                    case "ChangeUserDomainName":
+                    case JsProviderEventName.ChangeUserDomainName:
                         User.DomainName = command.Params.ToString();
                         await Push.RegisterAsync(new[] { User.DomainName });
                         break;
-                    case "Quit":
+                    case JsProviderEventName.Quit:
                         User.DomainName = null;
                         User.AccessToken = null;
                         await Push.UnRegisterAllAsync().ContinueWith((e) => { App.Stop(); });
