@@ -25,7 +25,7 @@ namespace MobileTH.Droid.Components
             {
                 var intent = new Intent(Intent.ActionUninstallPackage);
                 intent.SetData(Uri.Parse("package:com.mobileth.release"));
-                ((Activity)Page).StartActivityForResult(intent, 2);
+                activity.StartActivityForResult(intent, 2);
             });
         }
 
@@ -36,11 +36,11 @@ namespace MobileTH.Droid.Components
             {
                 try
                 {
-                    ((Activity)Page).StartActivityForResult(new Intent(Intent.ActionView, Uri.Parse("market://details?id=com.mobilethr.release")), 3);
+                    activity.StartActivityForResult(new Intent(Intent.ActionView, Uri.Parse("market://details?id=com.mobilethr.release")), 3);
                 }
                 catch (ActivityNotFoundException)
                 {
-                    ((Activity)Page).StartActivityForResult(new Intent(Intent.ActionView, Uri.Parse("http://play.google.com/store/apps/details?id=com.mobilethr.release")), 3);
+                    activity.StartActivityForResult(new Intent(Intent.ActionView, Uri.Parse("http://play.google.com/store/apps/details?id=com.mobilethr.release")), 3);
                 }
 
             });
@@ -48,8 +48,8 @@ namespace MobileTH.Droid.Components
 
         public bool AppIsInstalled(string packageName)
         {
-            var intents = Application.Context.PackageManager.GetInstalledApplications(PackageInfoFlags.Activities);
-            return intents.Any(x=>x.PackageName == packageName);
+            var installedApps = Application.Context.PackageManager.GetInstalledApplications(PackageInfoFlags.Activities);
+            return installedApps.Any(x=>x.PackageName == packageName);
         }
     }
 }

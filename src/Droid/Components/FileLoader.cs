@@ -58,7 +58,7 @@ namespace MobileTH.Droid.Components
 
                     var chooserIntent = Intent.CreateChooser(intent, I18N.Main.SelectApp);
                     chooserIntent.AddFlags(ActivityFlags.GrantReadUriPermission);
-                    ((Activity) Page).StartActivity(chooserIntent);
+                    activity.StartActivity(chooserIntent);
                 }, null).Start();
             });
         }
@@ -85,8 +85,7 @@ namespace MobileTH.Droid.Components
         {
             try
             {
-                var path = await FileProvider.UploadFileToServerBase64Async(url, file);
-                return path;
+                return await FileProvider.UploadFileToServerBase64Async(url, file);
             }
             catch (ServiceException e)
             {

@@ -26,7 +26,7 @@ namespace MobileTH.Droid.Components
         {
             Activity activity = (Activity)Page;
 
-            LayoutInflater layoutInflater = (LayoutInflater)((Activity)Page).GetSystemService(Context.LayoutInflaterService);
+            LayoutInflater layoutInflater = (LayoutInflater)activity.GetSystemService(Context.LayoutInflaterService);
 
             LinearLayout layoutView = activity.FindViewById<LinearLayout>(Resource.Id.Main);
             View messageView = layoutInflater.Inflate(Resource.Layout.Message, null, false);

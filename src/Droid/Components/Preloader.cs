@@ -26,9 +26,7 @@ namespace MobileTH.Droid.Components
         {
             Activity activity = (Activity)Page;
 
-            LinearLayout layout = activity.FindViewById<LinearLayout>(Resource.Id.Main);
-
-            LayoutInflater layoutInflater = (LayoutInflater)((Activity)Page).GetSystemService(Context.LayoutInflaterService);
+            LayoutInflater layoutInflater = (LayoutInflater)activity.GetSystemService(Context.LayoutInflaterService);
 
             LinearLayout layoutView = activity.FindViewById<LinearLayout>(Resource.Id.Main);
 
@@ -40,7 +38,7 @@ namespace MobileTH.Droid.Components
             // Real display size includes system bars, so the overlay covers the whole screen.
             Android.Graphics.Point size = new Android.Graphics.Point();
             
-            ((Activity)Page).WindowManager.DefaultDisplay.GetRealSize(size);
+            activity.WindowManager.DefaultDisplay.GetRealSize(size);
             
             // Returned unstarted, like Message; the caller must start it.
             return new Task(() => {

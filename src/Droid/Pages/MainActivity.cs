@@ -75,10 +75,10 @@ namespace MobileTH.Droid.Pages
             MainWebView.SetWebViewClient(new AppWebViewClient(this));
 
             MainWebView.AddJavascriptInterface(JsProvider, "external");
-            MainWebView.Download -= new EventHandler<DownloadEventArgs>(OnFileDownload);
-            MainWebView.Download += new EventHandler<DownloadEventArgs>(OnFileDownload);
-            MainWebView.KeyPress -= new EventHandler<View.KeyEventArgs>(OnBackButtonPress);
-            MainWebView.KeyPress += new EventHandler<View.KeyEventArgs>(OnBackButtonPress);
+            MainWebView.Download -= OnFileDownload;
+            MainWebView.Download += OnFileDownload;
+            MainWebView.KeyPress -= OnBackButtonPress;
+            MainWebView.KeyPress += OnBackButtonPress;
             checkpermission();
 
             var loadUrl = Config.Urls.WebClient;
@@ -123,7 +123,7 @@ namespace MobileTH.Droid.Pages
                        .Last();
             }
 
-            FileLoader.SaveFileAsynсWithPromtAsync(e.Url.ToString(), fileName).Start();
+            FileLoader.SaveFileAsynсWithPromtAsync(e.Url, fileName).Start();
         }
 
         public async void JsProviderHandler(JsProviderCommand command)
@@ -236,7 +236,7 @@ namespace MobileTH.Droid.Pages
         {
             if (ContextCompat.CheckSelfPermission(this, Android.Manifest.Permission.Camera) != Permission.Granted)
             {
-                ActivityCompat.RequestPermissions(this, new[] { Android.Manifest.Permission.Camera.ToString() }, 1);
+                ActivityCompat.RequestPermissions(this, new[] { Android.Manifest.Permission.Camera }, 1);
             }
         }
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
